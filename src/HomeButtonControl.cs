@@ -26,6 +26,7 @@ public class HomeButtonControl : MonoBehaviour
     public GameObject ZamanDurdur;
     public GameObject Ikikat;
     public GameObject YuzdeElli;
+    public string BaglantiKontrol = "www.google.com.tr";
     void Start()
     {
        //ekran
@@ -276,7 +277,7 @@ public class HomeButtonControl : MonoBehaviour
     {
         try
         {
-            TcpClient tcp = new TcpClient("www.google.com.tr", 80);
+            TcpClient tcp = new TcpClient(BaglantiKontrol, 80);
             tcp.Close();
             if (NetVar)
             {

@@ -11,6 +11,7 @@ public class ProfilScript : MonoBehaviour
     public string[] sıra1;
     public Text Username;
     public Text ElmasSayisi, YüzdeElliSayisi, ikiKatSayisi, ZamanDurdurSayisi;
+    public string Sunucu = "203.0.113.10";
 
     void Start()
     {
@@ -40,7 +41,7 @@ public class ProfilScript : MonoBehaviour
 
         form.AddField("komut", "verialma");
 
-        string phpyolu = "http://203.0.113.10/game/kackisivar.php";
+        string phpyolu = "http://" + Sunucu + "/game/kackisivar.php";
         WWW www = new WWW(phpyolu, form);
 
         yield return www;
@@ -63,7 +64,7 @@ public class ProfilScript : MonoBehaviour
 
 
         form.AddField("komut", "verialma");
-        string phpyolu = "http://203.0.113.10/game/deneme.php?name=" + WWW.EscapeURL(PlayerPrefs.GetString("Username")) + string.Empty;//php dosyamdaki name değerini göndermek için ;)
+        string phpyolu = "http://" + Sunucu + "/game/deneme.php?name=" + WWW.EscapeURL(PlayerPrefs.GetString("Username")) + string.Empty;//php dosyamdaki name değerini göndermek için ;)
         WWW www1 = new WWW(phpyolu, form);
 
         yield return www1;

@@ -6,6 +6,7 @@ public class ScrollText : MonoBehaviour
 {
     public Text durummesajı;
     public string[] durumlar;
+    public string Sunucu = "203.0.113.10";
 
     void Start()
     {
@@ -24,7 +25,7 @@ public class ScrollText : MonoBehaviour
 
 
 
-        string phpyolu = "http://203.0.113.10/game/altyazim.php";
+        string phpyolu = "http://" + Sunucu + "/game/altyazim.php";
         WWW www = new WWW(phpyolu, form);
         yield return www;
 

@@ -16,6 +16,8 @@ public class kayit : MonoBehaviour
     private string mail;
     public Text Uyusmuyor;
     bool NetVar;
+    public string Sunucu = "203.0.113.10";
+    public string BaglantiKontrol = "www.google.com.tr";
 
  
     void Start()
@@ -42,7 +44,7 @@ public class kayit : MonoBehaviour
     IEnumerator gui()
     {
 
-        WWW w = new WWW("http://203.0.113.10/indexyeni.php?json={%22islem%22:%22login%22,%22username%22:%22" + JsonParam(isim) + "%22,%22password%22:%22" + JsonParam(mail) + "%22}");
+        WWW w = new WWW("http://" + Sunucu + "/indexyeni.php?json={%22islem%22:%22login%22,%22username%22:%22" + JsonParam(isim) + "%22,%22password%22:%22" + JsonParam(mail) + "%22}");
 
         yield return w;
 
@@ -79,7 +81,7 @@ public class kayit : MonoBehaviour
 
         try
         {
-            System.Net.Sockets.TcpClient clnt = new System.Net.Sockets.TcpClient("www.google.com.tr", 80);
+            System.Net.Sockets.TcpClient clnt = new System.Net.Sockets.TcpClient(BaglantiKontrol, 80);
 
             clnt.Close();
             if (NetVar)

@@ -11,6 +11,7 @@ public class lider : MonoBehaviour
     public Text deger;
     public Text AltYazı;
     JSONArray arr; 
+    public string Sunucu = "203.0.113.10";
 
     public void Liderleer()
     {
@@ -21,7 +22,7 @@ public class lider : MonoBehaviour
     IEnumerator gonderal1()
     {
 
-        WWW url = new WWW("http://203.0.113.10/indexyeni.php?json={%22islem%22:%22users%22}");
+        WWW url = new WWW("http://" + Sunucu + "/indexyeni.php?json={%22islem%22:%22users%22}");
 
         yield return url;
 
