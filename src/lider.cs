@@ -31,6 +31,8 @@ public class lider : MonoBehaviour
 
             JSONNode N = SimpleJSON.JSON.Parse(url.text);
             arr = N["users"].AsArray;
+            kullanicilerigoster.text = string.Empty;
+            deger.text = string.Empty;
             for (int i = 0; i < 10; i++)
             {
                 kullanicilerigoster.text += string.Empty + N["users"][i]["username"].Value;
