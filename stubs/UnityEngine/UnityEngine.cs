@@ -228,11 +228,7 @@ namespace UnityEngine
     public class AndroidJavaObject
     {
         readonly string ad;
-        public AndroidJavaObject(string className, params object[] args)
-        {
-            ad = className;
-            Debug.Log("new " + className + "(" + string.Join(", ", args) + ")");
-        }
+        public AndroidJavaObject(string className, params object[] args) { ad = className; }
         public T Call<T>(string methodName, params object[] args) => Cagir<T>(methodName, args);
         public void Call(string methodName, params object[] args) => Cagir<object>(methodName, args);
         public T CallStatic<T>(string methodName, params object[] args) => Cagir<T>(methodName, args);
