@@ -38,9 +38,9 @@ public class OyunTests : IDisposable
         sunucu.Baslat();
     }
 
-    static Motor Giris(string ad, string mail, string baglanti = Adres)
+    static Motor Giris(string ad, string mail)
     {
-        var motor = new Motor(Adres, baglanti);
+        var motor = new Motor(Adres, Adres);
         motor.Satir("isimal=" + ad);
         motor.Satir("mailal=" + mail);
         motor.Satir("kayit.butonlarkayit");
@@ -94,38 +94,25 @@ public class OyunTests : IDisposable
     }
 
     [Fact]
-    public void BaglantiYok_MenuNoConnectGosterir_TekrarDenemeSahneyiYukler()
+    public void BaglantiYok_NoConnectGosterir_TekrarDenemeSahneyiYukler()
     {
-        Giris("deniz", "deniz@example.com");
-        var motor = new Motor(Adres, Kapali);
-        Assert.True(Gorunur(motor, "NoConnect"));
-        Assert.False(Gorunur(motor, "MainCanvas"));
         var dinleyici = new TcpListener(IPAddress.Parse(Kapali), 80);
-        dinleyici.Start();
-        try
-        {
-            motor.Satir("HomeButtonControl.WebControl");
-            Assert.False(Gorunur(motor, "NoConnect"));
-            Assert.True(Gorunur(motor, "MainCanvas"));
-        }
-        finally { dinleyici.Stop(); }
-    }
-
-    [Fact]
-    public void BaglantiYok_KayitNoConnectGosterir_TekrarDenemeSahneyiYukler()
-    {
         var motor = new Motor(Adres, Kapali);
-        Assert.True(Gorunur(motor, "NoConnect"));
-        Assert.False(Gorunur(motor, "RegisterCanvas"));
-        var dinleyici = new TcpListener(IPAddress.Parse(Kapali), 80);
-        dinleyici.Start();
-        try
+        void TekrarDene(string betik, string tuval)
         {
-            motor.Satir("kayit.WebControl");
+            Assert.True(Gorunur(motor, "NoConnect"));
+            Assert.False(Gorunur(motor, tuval));
+            dinleyici.Start();
+            motor.Satir(betik + ".WebControl");
+            dinleyici.Stop();
             Assert.False(Gorunur(motor, "NoConnect"));
-            Assert.True(Gorunur(motor, "RegisterCanvas"));
+            Assert.True(Gorunur(motor, tuval));
         }
-        finally { dinleyici.Stop(); }
+        TekrarDene("kayit", "RegisterCanvas");
+        motor.Satir("isimal=deniz");
+        motor.Satir("mailal=deniz@example.com");
+        motor.Satir("kayit.butonlarkayit");
+        TekrarDene("HomeButtonControl", "MainCanvas");
     }
 
     [Fact]
