@@ -32,8 +32,8 @@ public class HomeButtonControl : MonoBehaviour
        //ekran
         Screen.SetResolution(854, 480, true);
        //ses
-        ThemeMusic.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("MusicSound");
-        Click.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SoundFX");
+        ThemeMusic.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("MusicSound", 1);
+        Click.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SoundFX", 1);
         UserName.GetComponent<Text>().text = string.Empty + PlayerPrefs.GetString("Username");
         if (PlayerPrefs.GetInt("girissayisi") == 0)
         {

@@ -23,6 +23,7 @@ public class Share : MonoBehaviour
         screenTexture.Apply();
         //Specify the image destination
         byte[] dataToSave = screenTexture.EncodeToPNG();
+        Destroy(screenTexture);
         string destination = Path.Combine(Application.persistentDataPath, DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
 
         //Write the image to persistent data path
@@ -47,7 +48,7 @@ public class Share : MonoBehaviour
 
         //Set the type to image
         intentObject.Call<AndroidJavaObject>("setType", "text/plain");
-        intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+        intentObject.Call<AndroidJavaObject>("setType", "image/png");
 
         //Start the Activity through UnityPlayer.currentActivity
         AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");

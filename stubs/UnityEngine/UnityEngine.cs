@@ -14,6 +14,7 @@ namespace UnityEngine
     public class Object
     {
         public string name;
+        public static void Destroy(Object obj) { }
     }
 
     public class GameObject : Object
@@ -148,7 +149,7 @@ namespace UnityEngine
         }
 
         public static int GetInt(string key) => Degerler.TryGetValue(key, out var v) ? int.Parse(v, CultureInfo.InvariantCulture) : 0;
-        public static float GetFloat(string key) => Degerler.TryGetValue(key, out var v) ? float.Parse(v, CultureInfo.InvariantCulture) : 0;
+        public static float GetFloat(string key, float defaultValue = 0) => Degerler.TryGetValue(key, out var v) ? float.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
         public static string GetString(string key) => Degerler.GetValueOrDefault(key, string.Empty);
         public static void SetInt(string key, int value) => Set(key, value.ToString(CultureInfo.InvariantCulture));
         public static void SetFloat(string key, float value) => Set(key, value.ToString(CultureInfo.InvariantCulture));
@@ -210,7 +211,7 @@ namespace UnityEngine
     }
 
     // No renderer: ReadPixels leaves the pixels blank.
-    public class Texture2D
+    public class Texture2D : Object
     {
         readonly int genislik, yukseklik;
         public Texture2D(int width, int height, TextureFormat format, bool mipChain) { genislik = width; yukseklik = height; }
