@@ -161,7 +161,11 @@ namespace UnityEngine
             Save();
         }
 
-        public static void Save() => File.WriteAllLines(yol, Degerler.Select(d => d.Key + "=" + d.Value));
+        public static void Save()
+        {
+            var d = Degerler; // brings yol up to date first
+            File.WriteAllLines(yol, d.Select(k => k.Key + "=" + k.Value));
+        }
     }
 
     public static class Debug
