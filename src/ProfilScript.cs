@@ -65,13 +65,13 @@ public class ProfilScript : MonoBehaviour
 
         form.AddField("komut", "verialma");
         string phpyolu = "http://" + Sunucu + "/game/deneme.php?name=" + WWW.EscapeURL(PlayerPrefs.GetString("Username")) + string.Empty;//php dosyamdaki name değerini göndermek için ;)
-        WWW www1 = new WWW(phpyolu, form);
+        WWW www = new WWW(phpyolu, form);
 
-        yield return www1;
+        yield return www;
 
      
 
-        sıra1 = System.Text.RegularExpressions.Regex.Split(www1.text, ";");//burda veritabanından gelen veriyi ; karakterine göre ayırıyorum.
+        sıra1 = System.Text.RegularExpressions.Regex.Split(www.text, ";");//burda veritabanından gelen veriyi ; karakterine göre ayırıyorum.
 
         SıraText.GetComponent<Text>().text = "Sizim Sıranız :  " + sıra1[0];//ilkini de text text nına verdim.
 

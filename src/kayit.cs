@@ -30,7 +30,7 @@ public class kayit : MonoBehaviour
     {
         isim = isimal.text;
         mail = mailal.text;
-        StartCoroutine(gui());
+        StartCoroutine(giris());
 
     }
 
@@ -41,7 +41,7 @@ public class kayit : MonoBehaviour
         return WWW.EscapeURL(value.Replace("\\", "\\\\").Replace("\"", "\\\""));
     }
 
-    IEnumerator gui()
+    IEnumerator giris()
     {
 
         WWW w = new WWW("http://" + Sunucu + "/indexyeni.php?json={%22islem%22:%22login%22,%22username%22:%22" + JsonParam(isim) + "%22,%22password%22:%22" + JsonParam(mail) + "%22}");

@@ -16,10 +16,10 @@ public class lider : MonoBehaviour
     public void Liderleer()
     {
         
-        StartCoroutine(gonderal1());
+        StartCoroutine(gonderal());
     }
 
-    IEnumerator gonderal1()
+    IEnumerator gonderal()
     {
 
         WWW url = new WWW("http://" + Sunucu + "/indexyeni.php?json={%22islem%22:%22users%22}");
