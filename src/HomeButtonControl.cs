@@ -34,7 +34,7 @@ public class HomeButtonControl : MonoBehaviour
        //ses
         ThemeMusic.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("MusicSound", 1);
         Click.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SoundFX", 1);
-        UserName.GetComponent<Text>().text = string.Empty + PlayerPrefs.GetString("Username");
+        UserName.GetComponent<Text>().text = PlayerPrefs.GetString("Username");
         if (PlayerPrefs.GetInt("girissayisi") == 0)
         {
 

@@ -64,7 +64,7 @@ public class ProfilScript : MonoBehaviour
 
 
         form.AddField("komut", "verialma");
-        string phpyolu = "http://" + Sunucu + "/game/deneme.php?name=" + WWW.EscapeURL(PlayerPrefs.GetString("Username")) + string.Empty;//php dosyamdaki name değerini göndermek için ;)
+        string phpyolu = "http://" + Sunucu + "/game/deneme.php?name=" + WWW.EscapeURL(PlayerPrefs.GetString("Username"));//php dosyamdaki name değerini göndermek için ;)
         WWW www = new WWW(phpyolu, form);
 
         yield return www;

@@ -81,7 +81,7 @@ public class kayit : MonoBehaviour
 
         try
         {
-            System.Net.Sockets.TcpClient clnt = new System.Net.Sockets.TcpClient(BaglantiKontrol, 80);
+            TcpClient clnt = new TcpClient(BaglantiKontrol, 80);
 
             clnt.Close();
             if (NetVar)

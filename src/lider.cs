@@ -35,8 +35,8 @@ public class lider : MonoBehaviour
             deger.text = string.Empty;
             for (int i = 0; i < 10; i++)
             {
-                kullanicilerigoster.text += string.Empty + N["users"][i]["username"].Value;
-                deger.text += string.Empty + N["users"][i]["deger"].Value;
+                kullanicilerigoster.text += N["users"][i]["username"].Value;
+                deger.text += N["users"][i]["deger"].Value;
                 deger.text += "\n";
                 kullanicilerigoster.text += "\n";
 
