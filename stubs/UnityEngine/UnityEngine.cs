@@ -134,11 +134,13 @@ namespace UnityEngine
         static Dictionary<string, string> degerler;
 
         // Kept as key=value lines in persistentDataPath/PlayerPrefs.txt, read again when that folder changes.
+        static string Dosya => Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
+
         static Dictionary<string, string> Degerler
         {
             get
             {
-                var p = Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
+                var p = Dosya;
                 if (p != yol)
                 {
                     yol = p;
@@ -161,11 +163,7 @@ namespace UnityEngine
             Save();
         }
 
-        public static void Save()
-        {
-            var d = Degerler; // brings yol up to date first
-            File.WriteAllLines(yol, d.Select(k => k.Key + "=" + k.Value));
-        }
+        public static void Save() => File.WriteAllLines(Dosya, Degerler.Select(d => d.Key + "=" + d.Value));
     }
 
     public static class Debug
